@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace Torvoza.Controls
+{
+    public class CommonCustomerEventArgs : CancelEventArgs
+    {
+    }
+}
