@@ -259,44 +259,47 @@ namespace Torvoza.Eip
         {
             if (dtGoodsLabel != null && dtGoodsLabel.Rows.Count > 0)
             {
-                string goodsNo = dtGoodsLabel.Rows[0]["Goods_No"].ConvertToString().Trim();
-                string colorID = dtGoodsLabel.Rows[0]["ColorID"].ConvertToString().Trim();
-                string goodsLong = dtGoodsLabel.Rows[0]["Long"].ConvertToString().Trim();
-                #region 货品停用明细缓存
-                // Caches the size-cancel detail once per goods, color and length.
-                // _DtGoodsSizeCancel is the table GridViewDrawCellByGoodsSizeCancel was given in
-                // Load.
-                if (GenericCommon.GetDataRowByDataTableSelect(_DtGoodsSizeCancel, string.Format("Goods_No = '{0}' AND ColorID='{1}' AND Long='{2}'", goodsNo, colorID, goodsLong)) == null)
+                foreach (DataRow drGoodsLabel in dtGoodsLabel.Rows)
                 {
-                    DataRow drSelect = BusinessCommon.GetGoodsSizeCancelDetail(goodsNo, colorID, goodsLong);
-                    if (drSelect != null)
+                    string goodsNo = drGoodsLabel["Goods_No"].ConvertToString().Trim();
+                    string colorID = drGoodsLabel["ColorID"].ConvertToString().Trim();
+                    string goodsLong = drGoodsLabel["Long"].ConvertToString().Trim();
+                    #region 货品停用明细缓存
+                    // Caches the size-cancel detail once per goods, color and length.
+                    // _DtGoodsSizeCancel is the table GridViewDrawCellByGoodsSizeCancel was given in
+                    // Load.
+                    if (GenericCommon.GetDataRowByDataTableSelect(_DtGoodsSizeCancel, string.Format("Goods_No = '{0}' AND ColorID='{1}' AND Long='{2}'", goodsNo, colorID, goodsLong)) == null)
                     {
-                        DataRow dr = _DtGoodsSizeCancel.NewRow();
-                        GenericCommon.CopyDataRowByMapping(drSelect, dr);
-                        _DtGoodsSizeCancel.Rows.Add(dr);
+                        DataRow drSelect = BusinessCommon.GetGoodsSizeCancelDetail(goodsNo, colorID, goodsLong);
+                        if (drSelect != null)
+                        {
+                            DataRow dr = _DtGoodsSizeCancel.NewRow();
+                            GenericCommon.CopyDataRowByMapping(drSelect, dr);
+                            _DtGoodsSizeCancel.Rows.Add(dr);
 
+                        }
                     }
+                    #endregion
+                    DataRow drNew = this._DsMain.Tables[0].NewRow();
+                    drNew["Mode"] = this.cboReceiptMode.Text;
+                    drNew["LabelNo"] = drGoodsLabel["LabelNo"].ConvertToString();
+                    drNew["Purchase_ID"] = drGoodsLabel["Purchase_ID"].ConvertToString();
+                    drNew["Supply_No"] = drGoodsLabel["Supply_No"].ConvertToString();
+                    drNew["Supply_Abv"] = drGoodsLabel["Supply_Abv"].ConvertToString();               
+                    drNew["Goods_No"] = goodsNo;
+                    drNew["Goods_Name"] = drGoodsLabel["Goods_Name"].ConvertToString();
+                    drNew["ColorID"] = colorID;
+                    drNew["Color"] = drGoodsLabel["Color"].ConvertToString();
+                    drNew["Long"] = goodsLong;
+                    drNew["LabelStatus"] = drGoodsLabel["LabelStatus"].ConvertToString();
+                    string fieldName = Regent.Generic.GenericObject.ConvertToString(drGoodsLabel["FieldName"]);
+                    drNew["Quantity"] = drGoodsLabel["Quantity"].ConvertToInt();
+                    // The size column is filled from the label quantity, so that size column and
+                    // Quantity carry the same value.
+                    drNew[fieldName] = drGoodsLabel["Quantity"].ConvertToString();
+                    drNew["Size_Class"] = drGoodsLabel["Size_Class"].ConvertToString();
+                    this._DsMain.Tables[0].Rows.Add(drNew);
                 }
-                #endregion
-                DataRow drNew = this._DsMain.Tables[0].NewRow();
-                drNew["Mode"] = this.cboReceiptMode.Text;
-                drNew["LabelNo"] = dtGoodsLabel.Rows[0]["LabelNo"].ConvertToString();
-                drNew["Purchase_ID"] = dtGoodsLabel.Rows[0]["Purchase_ID"].ConvertToString();
-                drNew["Supply_No"] = dtGoodsLabel.Rows[0]["Supply_No"].ConvertToString();
-                drNew["Supply_Abv"] = dtGoodsLabel.Rows[0]["Supply_Abv"].ConvertToString();               
-                drNew["Goods_No"] = goodsNo;
-                drNew["Goods_Name"] = dtGoodsLabel.Rows[0]["Goods_Name"].ConvertToString();
-                drNew["ColorID"] = colorID;
-                drNew["Color"] = dtGoodsLabel.Rows[0]["Color"].ConvertToString();
-                drNew["Long"] = goodsLong;
-                drNew["LabelStatus"] = dtGoodsLabel.Rows[0]["LabelStatus"].ConvertToString();
-                string fieldName = Regent.Generic.GenericObject.ConvertToString(dtGoodsLabel.Rows[0]["FieldName"]);
-                drNew["Quantity"] = dtGoodsLabel.Rows[0]["Quantity"].ConvertToInt();
-                // The size column is filled from the label quantity, so that size column and
-                // Quantity carry the same value.
-                drNew[fieldName] = dtGoodsLabel.Rows[0]["Quantity"].ConvertToString();
-                drNew["Size_Class"] = dtGoodsLabel.Rows[0]["Size_Class"].ConvertToString();
-                this._DsMain.Tables[0].Rows.Add(drNew);
             }
         }
 
@@ -320,9 +323,8 @@ namespace Torvoza.Eip
                 return false;
             }
 
-            // A date earlier than today is refused, while a date later than today passes this
-            // check.
-            if (this.deDate.DateTime < DateTime.Now.Date)
+            // A date later than today is refused.
+            if (this.deDate.DateTime.Date > DateTime.Now.Date)
             {
                 BusinessCommon.ShowMessage("", "出货日期不能大于当前日期,请检查!");
                 return false;
@@ -487,13 +489,12 @@ namespace Torvoza.Eip
                 if (dialog == DialogResult.Yes)
                 {
                     int residue = purchaseNotReceive - hasRecevie;//剩余数量
-                    // If residue is negative, the scan keeps its original quantity even after a
-                    // Yes, because only the positive and zero cases are handled.
+                    // With nothing left open (residue zero or below), the scan is refused.
                     if (residue > 0)
                     {
                         dr["Quantity"] = residue;
                     }
-                    else if (residue == 0)
+                    else if (residue <= 0)
                     {
                         BusinessCommon.ShowMessage("已达采购数!","");
                         return;
@@ -591,6 +592,7 @@ namespace Torvoza.Eip
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            if (!CheckBeforeSave() || !CheckSupplyEmpty()) return;
             // Changes are accepted before posting the editor, so RejectChanges in Cancel can only
             // undo edits made after this point.
             this._DsMain.AcceptChanges();
