@@ -7,6 +7,8 @@ namespace Torvoza.Controls
 {
     public class DevGridView : GridView
     {
+        /// <summary>Kept for the designer: the grid offers no empty row of its own, since a blank row would be taken
+        /// into the data the next time the screen accepts its changes; the rows come from the screen.</summary>
         public bool AllowAddRow { get; set; }
 
         public bool AllowDeleteRow { get; set; }
@@ -21,7 +23,7 @@ namespace Torvoza.Controls
         protected override void OnAttached()
         {
             base.OnAttached();
-            this.Grid.AllowUserToAddRows = this.AllowAddRow;
+            this.Grid.AllowUserToAddRows = false;
             this.Grid.AllowUserToDeleteRows = false;
             this.Grid.KeyDown += this.Grid_KeyDown;
         }

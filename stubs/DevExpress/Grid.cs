@@ -44,8 +44,11 @@ namespace DevExpress.XtraGrid
             get { return this.Grid.DataSource; }
             set
             {
-                ((GridView)this.MainView).Populate((DataTable)value);
+                var view = (GridView)this.MainView;
+                view.Populate((DataTable)value);
                 this.Grid.DataSource = value;
+                // Followed after the grid has taken each change, so that a handler may change the data again.
+                ((DataTable)value).DefaultView.ListChanged += (sender, e) => view.OnRowsChanged();
                 this.DataSourceChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -294,8 +297,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         protected override void OnAttached()
         {
-            this.Grid.RowsAdded += (sender, e) => this.OnRowsChanged();
-            this.Grid.RowsRemoved += (sender, e) => this.OnRowsChanged();
             this.Grid.CellFormatting += (sender, e) => this.OnCellFormatting(e);
             this.Grid.EditingControlShowing += (sender, e) =>
             {
@@ -327,8 +328,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             };
         }
 
-        /// <summary>Raises RowCountChanged when the number of data rows has changed, not when the grid only shows them anew.</summary>
-        private void OnRowsChanged()
+        /// <summary>Raises RowCountChanged when the number of data rows has changed.</summary>
+        internal void OnRowsChanged()
         {
             int count = (this.GridControl.DataSource as DataTable)?.DefaultView.Count ?? 0;
             if (count != this.rowCount)

@@ -55,6 +55,18 @@ namespace Eip.Tests
             return (T)this.Form.GetType().GetField(field, Private).GetValue(this.Form);
         }
 
+        /// <summary>Picks the warehouse, the receipt mode and, when given, the supplier, as the operator does before scanning.</summary>
+        public Screen Ready(string warehouse, string supplier = null)
+        {
+            this.Pick("selWarehouse_No", warehouse);
+            this.Get<ComboBox>("cboReceiptMode").Text = "正常收货";
+            if (supplier != null)
+            {
+                this.Pick("bteSelectSupply", supplier);
+            }
+            return this;
+        }
+
         public void Pick(string selectControl, string code)
         {
             var control = this.Get<SelectControl>(selectControl);
@@ -62,8 +74,12 @@ namespace Eip.Tests
             Invoke(control, "OnValidating", new System.ComponentModel.CancelEventArgs());
         }
 
-        public void Scan(string code, int quantity = 1)
+        public void Scan(string code, int quantity = 1, params object[] replies)
         {
+            foreach (object reply in replies)
+            {
+                this.Replies.Enqueue(reply);
+            }
             BarcodeScan scan = this.Get<GoodsIntegrateInputer>("goodsIntegrateInputer1").barcodeScan1;
             scan.Controls["txtQuantity"].Text = quantity.ToString();
             scan.Controls["txtBarcode"].Text = code;
