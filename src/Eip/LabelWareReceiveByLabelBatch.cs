@@ -102,9 +102,12 @@ namespace Torvoza.Eip
                     int quantity = goods.Sum(r => r["Quantity"].ConvertToInt());
                     string message = openQuantity == 0 ? "无采购单可收货"
                         : quantity > openQuantity ? string.Format("收货数{0}超出采购数{1}", quantity, openQuantity) : null;
-                    foreach (var code in goods.GroupBy(r => r["BarCode"].ConvertToString()).Where(c => message != null))
+                    if (message != null)
                     {
-                        errors.Rows.Add(code.Key, code.Sum(r => r["Quantity"].ConvertToInt()), message);
+                        foreach (var code in goods.GroupBy(r => r["BarCode"].ConvertToString()))
+                        {
+                            errors.Rows.Add(code.Key, code.Sum(r => r["Quantity"].ConvertToInt()), message);
+                        }
                     }
                     cache.Merge(open);
                 }
