@@ -227,6 +227,14 @@ namespace Torvoza.Common
                     errors.Rows.Add(row["Barcode"], row["Quantity"], "条码不存在");
                 }
             }
+            if (table.Columns.Count == 0)
+            {
+                // A file without codes still gives the columns that the callers read.
+                foreach (string name in new[] { "LabelNo", "BarCode", "Goods_No", "ColorID", "Long", "Size", "Size_Class", "SizeFieldName", "Quantity" })
+                {
+                    table.Columns.Add(name);
+                }
+            }
             return result;
         }
     }
