@@ -84,7 +84,7 @@ namespace Torvoza.Eip
                             if (BusinessCommon.GetWarehouseOption("Ware_ScanLabelMustCheckStatus", this.selWarehouse_No.Value, "0") == "1") return; 
                         }
 
-                        if (IsLabelExist(txtLabelNo.Text))
+                        if (IsLabelExist(drGoodsLabel["LabelNo"].ToString().Trim()))
                         {
                             BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", this.selWarehouse_No.Value,LanguageManager.GetLanguage("","","该货品标签已存在, 请检查!"));
                             txtLabelNo.Text = "";        
@@ -558,6 +558,11 @@ namespace Torvoza.Eip
                 }
                 DataSet dsData = LabelWareReceiveByLabelBatch.SelectGoodsLabelWithPurchaseOrWareArrivalByID(barcode);
                 DataTable dtGoodsLabel = dsData.Tables[0].DefaultView.ToTable(true, new string[] { "LabelNo", "Goods_No", "Goods_Name", "ColorID", "Color", "Long", "Size", "Quantity", "LabelStatus", "FieldName", "Size_Class", "DpPrice", "Item", "Flag", "Supply_No", "Supply_Abv", "Purchase_ID" });
+                if (Regent.Generic.GenericObject.ConvertToString(dtGoodsLabel.Rows[0]["Flag"]) == "1")
+                {
+                    BusinessCommon.PlaySound("Ware_BarcodeError", "Ware_BarcodeErrorFile", this.selWarehouse_No.Value, LanguageManager.GetLanguage("", "", "此货品标签已作废,请检查!"));
+                    return;
+                }
                 if (!Regent.Generic.GenericObject.ConvertToString(dtGoodsLabel.Rows[0]["LabelStatus"]).Equals(EipConstant.GoodsLabelStatus_NULL))
                 {
                     txtLabelNo.Text = "";
@@ -663,6 +668,8 @@ namespace Torvoza.Eip
             this.selWarehouse_No.Value = "";
             this.selWarehouse_No.Text = "";
             GenericCommon.SetButtonEditReadOnly(selWarehouse_No, false);
+            GenericCommon.SetButtonEditReadOnly(bteSelectSupply, false);
+            deDate.ReadOnly = false;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -34,6 +34,8 @@ namespace Eip.Tests
                 Assert.Equal("L0001 1|L0002 1|L0003 0", Read("SELECT LabelNo, LabelStatus FROM GoodsLabel WHERE LabelNo <= 'L0003'"));
                 Assert.Empty(screen.Rows.Rows);
                 Assert.Equal("", screen.Get<SelectControl>("selWarehouse_No").Value);
+                Assert.False(screen.Get<SelectControl>("bteSelectSupply").ReadOnly);
+                Assert.False(screen.Get<DateEdit>("deDate").ReadOnly);
 
                 screen.Ready("WH01");
                 screen.Scan("L0001");

@@ -97,6 +97,7 @@ namespace Eip.Tests
         [Theory]
         [InlineData(null, "L0001", "仓库编号不能为空，请检查！")]
         [InlineData("WH01", "L0004", "该货品标签状态不为'空状态',请检查!")]
+        [InlineData("WH01", "L0005", "此货品标签已作废,请检查!")]
         [InlineData("WH01", "L0006", "无采购单可收货!")]
         [InlineData("WH01", "L0007", "该货品尺码已停用")]
         [InlineData("WH01", "L0003", "无采购单可收货!", "SP01")]
