@@ -430,7 +430,7 @@ namespace Torvoza.Eip
             this.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             this.Name = "LabelWareReceiveByLabelBatchForm";
             this.Text = "厂家来货(批量)";
-            this.Load += new System.EventHandler(this.PureceiptByLabelBatchForm_Load);
+            this.Load += new System.EventHandler(this.LabelWareReceiveByLabelBatchForm_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.LabelWareReceiveByLabelBatchForm_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.txtRemark.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.selWarehouse_No.Properties)).EndInit();

@@ -331,7 +331,7 @@ namespace Torvoza.Eip
             }
             return true;
         }
-        private void PureceiptByLabelBatchForm_Load(object sender, EventArgs e)
+        private void LabelWareReceiveByLabelBatchForm_Load(object sender, EventArgs e)
         {
             deDate.DateTime = DateTime.Now;
             deDate.Properties.AllowNullInput = DefaultBoolean.False;
