@@ -473,22 +473,22 @@ namespace Torvoza.Eip
             }
             //select purchase not received
             int purchaseNotReceive = Torvoza.Core.ConvertService.ConvertToInt(dtPurchase.Compute("SUM(Quantity)", ""));
-            //select grid recevie
-            int hasRecevie = Torvoza.Core.ConvertService.ConvertToInt(_DsMain.Tables[0].Compute("SUM(" + dr["SizeFieldName"].ToString() + ")", string.Format("Goods_No='{0}' AND ColorID = '{1}' AND Long='{2}'", dr["Goods_No"].ToString(), dr["ColorID"].ToString(), dr["Long"].ToString())));
+            //select grid received
+            int gridReceived = Torvoza.Core.ConvertService.ConvertToInt(_DsMain.Tables[0].Compute("SUM(" + dr["SizeFieldName"].ToString() + ")", string.Format("Goods_No='{0}' AND ColorID = '{1}' AND Long='{2}'", dr["Goods_No"].ToString(), dr["ColorID"].ToString(), dr["Long"].ToString())));
             // Over-receipt check: this scan plus what the grid already holds for the same goods,
             // color and length is compared with the open quantity. Example: with 5 held, a scan of
             // 4 and 8 open, answering Yes trims the scan to 3.
-            if (Torvoza.Core.ConvertService.ConvertToInt(dr["Quantity"]) + hasRecevie > purchaseNotReceive)
+            if (Torvoza.Core.ConvertService.ConvertToInt(dr["Quantity"]) + gridReceived > purchaseNotReceive)
             {
                 StringBuilder messageContext = new StringBuilder();
                 messageContext.Clear();
                 messageContext.AppendLine("收货数超出采购数！");
-                messageContext.AppendFormat("收货数:{0}；采购数:{1} \n", Torvoza.Core.ConvertService.ConvertToInt(dr["Quantity"]) + hasRecevie, purchaseNotReceive);
+                messageContext.AppendFormat("收货数:{0}；采购数:{1} \n", Torvoza.Core.ConvertService.ConvertToInt(dr["Quantity"]) + gridReceived, purchaseNotReceive);
                 messageContext.AppendLine("是否按采购数收货？");
                 DialogResult dialog = MessageBox.Show(messageContext.ToString(), "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dialog == DialogResult.Yes)
                 {
-                    int residue = purchaseNotReceive - hasRecevie;//剩余数量
+                    int residue = purchaseNotReceive - gridReceived;//剩余数量
                     // With nothing left open (residue zero or below), the scan is refused.
                     if (residue > 0)
                     {
@@ -612,15 +612,15 @@ namespace Torvoza.Eip
                 {
                     if (dsReviewData.Tables[0].Rows.Count > 0)
                     {
-                        BandGridForm v = new Torvoza.Eip.BandGridForm();
-                        v.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-                        v.TopLevel = true;
-                        v.ShowInTaskbar = false;
-                        v.Text = "以下货号采购价为零";
-                        v.bandGridControl1.FieldList = new string[] { "Goods_No", "Price" };
-                        v.bandGridControl1.FieldCaptionList = new string[] { "货号", "采购价" };
-                        v.bandGridControl1.DataSource = dsReviewData.Tables[0];
-                        v.ShowDialog();
+                        BandGridForm gridForm = new Torvoza.Eip.BandGridForm();
+                        gridForm.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+                        gridForm.TopLevel = true;
+                        gridForm.ShowInTaskbar = false;
+                        gridForm.Text = "以下货号采购价为零";
+                        gridForm.bandGridControl1.FieldList = new string[] { "Goods_No", "Price" };
+                        gridForm.bandGridControl1.FieldCaptionList = new string[] { "货号", "采购价" };
+                        gridForm.bandGridControl1.DataSource = dsReviewData.Tables[0];
+                        gridForm.ShowDialog();
 
                         DialogResult dialogResult = MessageBox.Show("是否继续生成厂家来货单？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                         if (dialogResult == System.Windows.Forms.DialogResult.No)
@@ -791,24 +791,24 @@ namespace Torvoza.Eip
             {
                 if (dsWithBarcode.Tables["ErrorInfo"].Rows.Count > 0)
                 {
-                    BandGridForm v = new Torvoza.Eip.BandGridForm();
-                    v.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-                    v.TopLevel = true;
-                    v.ShowInTaskbar = false;
-                    v.Text = "数据异常, 请在采集文件中修改以下内容";
-                    v.bandGridControl1.FieldList = new string[] { "Barcode", "Quantity", "Message" };
-                    v.bandGridControl1.FieldCaptionList = new string[] { "条形码", "数量", "内容" };
-                    v.bandGridControl1.DataSource = dsWithBarcode.Tables["ErrorInfo"];
-                    v.ShowDialog();
+                    BandGridForm gridForm = new Torvoza.Eip.BandGridForm();
+                    gridForm.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+                    gridForm.TopLevel = true;
+                    gridForm.ShowInTaskbar = false;
+                    gridForm.Text = "数据异常, 请在采集文件中修改以下内容";
+                    gridForm.bandGridControl1.FieldList = new string[] { "Barcode", "Quantity", "Message" };
+                    gridForm.bandGridControl1.FieldCaptionList = new string[] { "条形码", "数量", "内容" };
+                    gridForm.bandGridControl1.DataSource = dsWithBarcode.Tables["ErrorInfo"];
+                    gridForm.ShowDialog();
                     return;
                 }
 
                 int totalCount = dsWithBarcode.Tables["Table"].Rows.Count;
-                int totalCount1 = dsWithBarcode.Tables["Table"].Select("LabelNo is null OR LabelNo = ''").Length;
-                int totalCount2 = dsWithBarcode.Tables["Table"].Select("LabelNo <> ''").Length;
+                int noLabelCount = dsWithBarcode.Tables["Table"].Select("LabelNo is null OR LabelNo = ''").Length;
+                int labelCount = dsWithBarcode.Tables["Table"].Select("LabelNo <> ''").Length;
                 // Rejects a collected file that mixes rows with and without LabelNo. A file that
                 // is all one kind passes the check.
-                if ((totalCount1 > 0 && ! (totalCount == totalCount1)) || (totalCount2 > 0 && !(totalCount == totalCount2)))
+                if ((noLabelCount > 0 && ! (totalCount == noLabelCount)) || (labelCount > 0 && !(totalCount == labelCount)))
                 {
                     XtraMessageBox.Show("条形码与标签不能同时采集, 请检查!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
@@ -820,15 +820,15 @@ namespace Torvoza.Eip
             {
                 if (dsCheck.Tables["ErrorInfo"].Rows.Count > 0)
                 {
-                    BandGridForm v = new Torvoza.Eip.BandGridForm();
-                    v.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-                    v.TopLevel = true;
-                    v.ShowInTaskbar = false;
-                    v.Text = "采集异常数据";
-                    v.bandGridControl1.FieldList = new string[] { "Barcode", "Quantity", "Message" };
-                    v.bandGridControl1.FieldCaptionList = new string[] { "条形码", "数量", "内容" };
-                    v.bandGridControl1.DataSource = dsCheck.Tables["ErrorInfo"];
-                    v.ShowDialog();
+                    BandGridForm gridForm = new Torvoza.Eip.BandGridForm();
+                    gridForm.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+                    gridForm.TopLevel = true;
+                    gridForm.ShowInTaskbar = false;
+                    gridForm.Text = "采集异常数据";
+                    gridForm.bandGridControl1.FieldList = new string[] { "Barcode", "Quantity", "Message" };
+                    gridForm.bandGridControl1.FieldCaptionList = new string[] { "条形码", "数量", "内容" };
+                    gridForm.bandGridControl1.DataSource = dsCheck.Tables["ErrorInfo"];
+                    gridForm.ShowDialog();
                     return;
                 }
                 // Importing replaces the grid contents. Label data is added row by row from the
