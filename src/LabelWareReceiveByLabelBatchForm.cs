@@ -450,7 +450,7 @@ namespace Torvoza.Eip
                 }
                 else
                 {
-                    BusinessCommon.AddFilter("SupplyNo", bteSelectSupply.Value.ToString(), dtFilter);
+                    BusinessCommon.AddFilter("SupplyNo", bteSelectSupply.Value, dtFilter);
                 }                
                 BusinessCommon.AddFilter("BillDate", deDate.DateTime.ToString("yyyy-MM-dd"), dtFilter);
                 
@@ -481,7 +481,6 @@ namespace Torvoza.Eip
             if (Torvoza.Core.ConvertService.ConvertToInt(dr["Quantity"]) + gridReceived > purchaseNotReceive)
             {
                 StringBuilder messageContext = new StringBuilder();
-                messageContext.Clear();
                 messageContext.AppendLine("收货数超出采购数！");
                 messageContext.AppendFormat("收货数:{0}；采购数:{1} \n", Torvoza.Core.ConvertService.ConvertToInt(dr["Quantity"]) + gridReceived, purchaseNotReceive);
                 messageContext.AppendLine("是否按采购数收货？");
@@ -494,7 +493,7 @@ namespace Torvoza.Eip
                     {
                         dr["Quantity"] = residue;
                     }
-                    else if (residue <= 0)
+                    else
                     {
                         BusinessCommon.ShowMessage("已达采购数!","");
                         return;
@@ -726,8 +725,7 @@ namespace Torvoza.Eip
             {
                 return;
             }
-            string[] sizeList = new string[0];
-            sizeList = CacheManager.GetGoodsSizeList(sizeClass);
+            string[] sizeList = CacheManager.GetGoodsSizeList(sizeClass);
             int maxSizeCount = CacheManager.MaxSizeCount;
             BusinessCommon.SetGridViewSizeFieldCaption(this.gvGoods, sizeList, maxSizeCount,true);
         }
