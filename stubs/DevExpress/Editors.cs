@@ -148,6 +148,20 @@ namespace DevExpress.XtraEditors
         }
 
         public RepositoryItemComboBox Properties { get; }
+
+        /// <summary>Clearing the text also clears the selection, so the same item can be picked again.</summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                if (string.IsNullOrEmpty(value))
+                {
+                    this.SelectedIndex = -1;
+                }
+                base.Text = value;
+            }
+        }
     }
 
     public class DateEdit : DateTimePicker
