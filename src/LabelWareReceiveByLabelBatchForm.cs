@@ -171,17 +171,17 @@ namespace Torvoza.Eip
                          && t.Field<string>("Long").Equals(goodsLong))
                      .GroupBy(t => new
                      {
-                         t1 = t.Field<string>("Purchase_ID"),
-                         t2 = t.Field<string>("Goods_No"),
-                         t3 = t.Field<string>("ColorID"),
-                         t4 = t.Field<string>("Long")
+                         Purchase_ID = t.Field<string>("Purchase_ID"),
+                         Goods_No = t.Field<string>("Goods_No"),
+                         ColorID = t.Field<string>("ColorID"),
+                         Long = t.Field<string>("Long")
                      })
                      .Select(cur => new
                      {
-                         Purchase_ID = cur.Key.t1,
-                         Goods_No = cur.Key.t2,
-                         ColorID = cur.Key.t3,
-                         Long = cur.Key.t4,
+                         Purchase_ID = cur.Key.Purchase_ID,
+                         Goods_No = cur.Key.Goods_No,
+                         ColorID = cur.Key.ColorID,
+                         Long = cur.Key.Long,
                          Qty = cur.Sum(a => a[sizeFieldName].ConvertToInt())
                      });
 
